@@ -1,0 +1,5 @@
+public enum LeaderboardType
+{
+  Numeric = 0,
+  Timer = 1,
+}

@@ -1,0 +1,107 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+
+
+[RequireComponent(typeof(AudioSource))]
+public class SFXScript : MonoBehaviour
+{
+  public static SFXScript Instance;
+  public AudioSource oneShotSoundsSource;
+  public AudioSource loopSoundSource;
+  public AudioSource[] sources;
+  private bool isSoundMuted;
+  private Dictionary<string, AudioClip> sounds = new Dictionary<string, AudioClip>();
+
+
+  public SFXScript ()
+  {
+  }
+
+
+  void Awake ()
+  {
+    SFXScript.Instance = this;
+    this.GetAllSounds ();
+  }
+
+
+  void Start ()
+  {
+  }
+
+
+  void Update ()
+  {
+  }
+
+
+  private void GetAllSounds ()
+  {
+    UnityEngine.Object[] objArray = Resources.LoadAll ("Sounds");
+    if (objArray.Length > 0) {
+      foreach (UnityEngine.Object obj in objArray) {
+        AudioClip audioClip = (AudioClip)obj;
+        this.sounds.Add (audioClip.name, audioClip);
+      }
+    } else
+      Debug.LogWarning ((object)"Can't find sounds in dir _assets/Resources/Sounds_!");
+  }
+
+
+  public void PlaySound (string clipName)
+  {
+    if (clipName.Length > 0) {
+      if (this.sounds.ContainsKey (clipName)) {
+        if (!this.oneShotSoundsSource.isPlaying)
+          this.oneShotSoundsSource.PlayOneShot (this.sounds [clipName]);
+      } else
+        Debug.LogWarning ((object)("Can't find audioclip with name : " + clipName));
+    } else
+      Debug.LogWarning ((object)"Audioclip not attached to script");
+  }
+
+
+  public void PlaySound (AudioClip clip)
+  {
+    if ((UnityEngine.Object)clip != (UnityEngine.Object)null) {
+      if (this.sounds.ContainsKey (((UnityEngine.Object)clip).name)) {
+        if (!this.oneShotSoundsSource.isPlaying)
+          this.oneShotSoundsSource.PlayOneShot (this.sounds [((UnityEngine.Object)clip).name]);
+      } else
+        Debug.LogWarning ((object)("Can't find audioclip with name : " + ((UnityEngine.Object)clip).name));
+    } else
+      Debug.LogWarning ((object)"Audioclip not attached to script");
+  }
+
+
+  public void PlayLoopSound (AudioClip clip)
+  {
+    if ((UnityEngine.Object)clip != (UnityEngine.Object)null) {
+      if (this.sounds.ContainsKey (((UnityEngine.Object)clip).name)) {
+        if (!this.loopSoundSource.isPlaying) {
+          this.loopSoundSource.clip = this.sounds [((UnityEngine.Object)clip).name];
+          this.loopSoundSource.loop = true;
+          this.loopSoundSource.Play ();
+        }
+      } else
+        Debug.LogWarning ((object)("Can't find audioclip with name : " + ((UnityEngine.Object)clip).name));
+    } else
+      Debug.LogWarning ((object)"Audioclip not attached to script");
+  }
+
+
+  public void StopLoopSound ()
+  {
+    this.loopSoundSource.Stop ();
+    this.loopSoundSource.loop = false;
+    this.loopSoundSource.clip = (AudioClip)null;
+  }
+
+
+  public void MuteSounds (bool flag)
+  {
+    foreach (AudioSource audioSource in this.sources)
+      audioSource.mute = flag;
+  }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using System;
+
+
+public class Toast : MonoBehaviour
+{
+  public float fadeTime = 1f;
+  private float startTime;
+  private UILabel label;
+
+
+  public Toast ()
+  {
+  }
+
+
+  void Start ()
+  {
+    this.startTime = Time.time;
+  }
+
+
+  void Update ()
+  {
+    float num = 1f - (Time.time - this.startTime) / this.fadeTime;
+    this.label.alpha = num;
+    if ((double)num > 0.0 && !Input.GetMouseButton (0))
+      return;
+    UnityEngine.Object.Destroy ((UnityEngine.Object)this.gameObject);
+  }
+
+
+  public void SetText (string text)
+  {
+    this.label = this.GetComponent<UILabel> ();
+    this.label.text = text;
+  }
+}
