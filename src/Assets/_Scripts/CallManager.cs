@@ -1,0 +1,21 @@
+using UnityEngine;
+
+
+public class CallManager : MonoBehaviour
+{
+  public static CallManager Instance;
+  public bool isCalling;
+  public bool isDial;
+  public bool isTalk;
+
+
+  public CallManager ()
+  {
+  }
+
+
+  void Awake ()
+  {
+    CallManager.Instance = this;
+  }
+}
