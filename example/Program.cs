@@ -1,5 +1,5 @@
-// The engine's part: builds the game's scene in code, runs Awake, OnEnable, Start and Update on its
-// scripts as the engine does, and takes the player's taps and typing from standard input (see README).
+// The engine's part: builds the game's scene in code, runs Awake, OnEnable, Start, Update and coroutines
+// on its scripts as the engine does, and takes the player's taps and typing from standard input (see README).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -132,6 +132,7 @@ public class Scene
     this.Walk (this.root, false, gameObject => {
       this.StartOnce (gameObject);
       gameObject.SendMessage ("Update");
+      gameObject.ResumeCoroutines ();
     });
     Input.mouseButtonHeld = false;
   }

@@ -2,6 +2,7 @@
 // the NGUI stand-in and example/ call. Its speaker, vibrator, browser, camera and permission dialog
 // write a line to the console for what they do.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -48,6 +49,7 @@ namespace UnityEngine
   {
     public Transform transform = new Transform ();
     private List<Component> components = new List<Component> ();
+    private List<IEnumerator> coroutines = new List<IEnumerator> ();
     private bool active = true;
 
 
@@ -87,7 +89,8 @@ namespace UnityEngine
     }
 
 
-    // Calls the method, public or not, on each component that has it; tells whether one had it.
+    // Calls the method, public or not, on each component that has it, and runs a coroutine that it
+    // returns to its first yield; tells whether one had it.
     public bool SendMessage (string methodName, object value = null)
     {
       Type[] types = value == null ? Type.EmptyTypes : new Type[] { value.GetType () };
@@ -95,11 +98,22 @@ namespace UnityEngine
       foreach (Component component in this.components.ToArray ()) {
         MethodInfo method = component.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, types, null);
         if (method != null) {
-          method.Invoke (component, value == null ? null : new object[] { value });
+          if (method.Invoke (component, value == null ? null : new object[] { value }) is IEnumerator coroutine && coroutine.MoveNext ())
+            this.coroutines.Add (coroutine);
           received = true;
         }
       }
       return received;
+    }
+
+
+    // Runs each coroutine on to its next yield, but for one that waits on an operation not yet done;
+    // called by the host each frame.
+    public void ResumeCoroutines ()
+    {
+      foreach (IEnumerator coroutine in this.coroutines.ToArray ())
+        if (!(coroutine.Current is AsyncOperation operation && !operation.isDone) && !coroutine.MoveNext ())
+          this.coroutines.Remove (coroutine);
     }
 
 
@@ -274,10 +288,22 @@ namespace UnityEngine
   }
 
 
-  // The browser's and the permission dialog's stand-ins: a request is granted.
+  // Done after the frame in which it began.
+  public class AsyncOperation
+  {
+    private float time = Time.time;
+
+
+    public bool isDone {
+      get { return Time.time > this.time; }
+    }
+  }
+
+
+  // The browser's and the permission dialog's stand-ins: a request is granted, after a frame.
   public static class Application
   {
-    private static bool requested;
+    private static AsyncOperation request;
 
 
     public static void OpenURL (string url)
@@ -286,16 +312,16 @@ namespace UnityEngine
     }
 
 
-    public static void RequestUserAuthorization (UserAuthorization mode)
+    public static AsyncOperation RequestUserAuthorization (UserAuthorization mode)
     {
-      Application.requested = true;
       Console.WriteLine ("Permission dialog: " + mode + " granted");
+      return Application.request = new AsyncOperation ();
     }
 
 
     public static bool HasUserAuthorization (UserAuthorization mode)
     {
-      return Application.requested;
+      return Application.request != null && Application.request.isDone;
     }
   }
 

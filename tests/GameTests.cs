@@ -216,15 +216,27 @@ public class GameTests
 
 
   [Fact]
-  public void WebCamPlaysTheFirstDeviceAndStopsWhileDisabled ()
+  public void WebCamPlaysTheFirstDeviceOnceAllowedAndStopsWhileDisabled ()
   {
-    this.scene.Start ();
+    this.StartQuiet ();
+    this.scene.Run ("wait 0.1");
     UITexture texture = this.scene.webCam.GetComponent<UITexture> ();
     Assert.Same (texture.mainTexture, texture.material.mainTexture);
     this.scene.webCam.gameObject.SetActive (false);
     this.scene.webCam.gameObject.SetActive (true);
     Assert.True (((WebCamTexture)texture.mainTexture).isPlaying);
-    Assert.Equal (new[] { "Permission dialog: WebCam granted", "Camera: plays Camera 320x240", "Camera: stops Camera 320x240", "Camera: plays Camera 320x240" }, this.Lines ());
+    Assert.Equal (new[] { "Camera: plays Camera 320x240", "Camera: stops Camera 320x240", "Camera: plays Camera 320x240" }, this.Lines ());
+  }
+
+
+  [Fact]
+  public void WebCamOffAtStartPlaysWhenStarted ()
+  {
+    this.scene.webCam.disableOnStart = true;
+    this.StartQuiet ();
+    this.scene.Run ("wait 0.1");
+    this.scene.Run ("WebCam StartWebCam");
+    Assert.Equal (new[] { "Camera: plays Camera 320x240" }, this.Lines ());
   }
 
 

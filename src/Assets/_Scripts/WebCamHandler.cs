@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 
@@ -47,18 +48,18 @@ public class WebCamHandler : MonoBehaviour
   }
 
 
-  void Start ()
+  IEnumerator Start ()
   {
-    Application.RequestUserAuthorization (UserAuthorization.WebCam);
+    yield return Application.RequestUserAuthorization (UserAuthorization.WebCam);
     if (Application.HasUserAuthorization (UserAuthorization.WebCam)) {
-      if (this.disableOnStart)
-        return;
       this.devices = WebCamTexture.devices;
       this.deviceName = this.devices [0].name;
       this.wct = new WebCamTexture (this.deviceName, this.requestWidth, this.requestHeight, 24);
       this.texture.mainTexture = (Texture)this.wct;
       this.texture.material.mainTexture = (Texture)this.wct;
       this.baseRotation = this.transform.rotation;
+      if (this.disableOnStart)
+        yield break;
       this.wct.Play ();
       this.resultString = "no problems";
     } else
