@@ -45,7 +45,7 @@ public class SFXScript : MonoBehaviour
         this.sounds.Add (audioClip.name, audioClip);
       }
     } else
-      Debug.LogWarning ((object)"Can't find sounds in dir _assets/Resources/Sounds_!");
+      Debug.LogWarning ("Can't find sounds in dir _assets/Resources/Sounds_!");
   }
 
 
@@ -56,38 +56,38 @@ public class SFXScript : MonoBehaviour
         if (!this.oneShotSoundsSource.isPlaying)
           this.oneShotSoundsSource.PlayOneShot (this.sounds [clipName]);
       } else
-        Debug.LogWarning ((object)("Can't find audioclip with name : " + clipName));
+        Debug.LogWarning ("Can't find audioclip with name : " + clipName);
     } else
-      Debug.LogWarning ((object)"Audioclip not attached to script");
+      Debug.LogWarning ("Audioclip not attached to script");
   }
 
 
   public void PlaySound (AudioClip clip)
   {
-    if ((UnityEngine.Object)clip != (UnityEngine.Object)null) {
-      if (this.sounds.ContainsKey (((UnityEngine.Object)clip).name)) {
+    if (clip != null) {
+      if (this.sounds.ContainsKey (clip.name)) {
         if (!this.oneShotSoundsSource.isPlaying)
-          this.oneShotSoundsSource.PlayOneShot (this.sounds [((UnityEngine.Object)clip).name]);
+          this.oneShotSoundsSource.PlayOneShot (this.sounds [clip.name]);
       } else
-        Debug.LogWarning ((object)("Can't find audioclip with name : " + ((UnityEngine.Object)clip).name));
+        Debug.LogWarning ("Can't find audioclip with name : " + clip.name);
     } else
-      Debug.LogWarning ((object)"Audioclip not attached to script");
+      Debug.LogWarning ("Audioclip not attached to script");
   }
 
 
   public void PlayLoopSound (AudioClip clip)
   {
-    if ((UnityEngine.Object)clip != (UnityEngine.Object)null) {
-      if (this.sounds.ContainsKey (((UnityEngine.Object)clip).name)) {
+    if (clip != null) {
+      if (this.sounds.ContainsKey (clip.name)) {
         if (!this.loopSoundSource.isPlaying) {
-          this.loopSoundSource.clip = this.sounds [((UnityEngine.Object)clip).name];
+          this.loopSoundSource.clip = this.sounds [clip.name];
           this.loopSoundSource.loop = true;
           this.loopSoundSource.Play ();
         }
       } else
-        Debug.LogWarning ((object)("Can't find audioclip with name : " + ((UnityEngine.Object)clip).name));
+        Debug.LogWarning ("Can't find audioclip with name : " + clip.name);
     } else
-      Debug.LogWarning ((object)"Audioclip not attached to script");
+      Debug.LogWarning ("Audioclip not attached to script");
   }
 
 
@@ -95,7 +95,7 @@ public class SFXScript : MonoBehaviour
   {
     this.loopSoundSource.Stop ();
     this.loopSoundSource.loop = false;
-    this.loopSoundSource.clip = (AudioClip)null;
+    this.loopSoundSource.clip = null;
   }
 
 

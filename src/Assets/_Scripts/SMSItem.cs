@@ -34,7 +34,7 @@ public class SMSItem : MonoBehaviour
   {
     this.sm = SMSManager.Instance;
     this.chatIcons = this.sm.chatIcons;
-    this.currentSMSTimer = (float)UnityEngine.Random.Range (0, this.smsDelay);
+    this.currentSMSTimer = UnityEngine.Random.Range (0, this.smsDelay);
     this.grid = this.sm.GetGridByAbonent (this.itemName);
   }
 
@@ -42,8 +42,8 @@ public class SMSItem : MonoBehaviour
   public void UpdateSMSDelayTimer ()
   {
     this.currentSMSTimer -= Time.deltaTime;
-    if ((double)this.currentSMSTimer <= 0.0) {
-      this.currentSMSTimer = (float)UnityEngine.Random.Range (0, this.smsDelay);
+    if (this.currentSMSTimer <= 0f) {
+      this.currentSMSTimer = UnityEngine.Random.Range (0, this.smsDelay);
       this.MakeMessage ();
     }
   }

@@ -99,7 +99,7 @@ public class SMSManager : MonoBehaviour
     this.smsCounter = 0;
     foreach (SMSItem smsItem in this.smsItems) {
       this.smsCounter += smsItem.bgSMS;
-      if (this.smsCounters.Length > 0 && (UnityEngine.Object)this.smsCounters [index] != (UnityEngine.Object)null) {
+      if (this.smsCounters.Length > 0 && this.smsCounters [index] != null) {
         if (!this.smsCounters [index].gameObject.activeSelf && smsItem.bgSMS > 0)
           this.smsCounters [index].gameObject.SetActive (true);
         else if (this.smsCounters [index].gameObject.activeSelf && smsItem.bgSMS == 0)
@@ -108,7 +108,7 @@ public class SMSManager : MonoBehaviour
         ++index;
       }
     }
-    if (!((UnityEngine.Object)this.globalSMSCounter != (UnityEngine.Object)null))
+    if (this.globalSMSCounter == null)
       return;
     if (!this.globalSMSCounter.transform.parent.gameObject.activeSelf && this.smsCounter > 0)
       this.globalSMSCounter.transform.parent.gameObject.SetActive (true);

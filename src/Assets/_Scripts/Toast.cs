@@ -24,9 +24,9 @@ public class Toast : MonoBehaviour
   {
     float num = 1f - (Time.time - this.startTime) / this.fadeTime;
     this.label.alpha = num;
-    if ((double)num > 0.0 && !Input.GetMouseButton (0))
+    if (num > 0f && !Input.GetMouseButton (0))
       return;
-    UnityEngine.Object.Destroy ((UnityEngine.Object)this.gameObject);
+    UnityEngine.Object.Destroy (this.gameObject);
   }
 
 

@@ -55,8 +55,8 @@ public class WebCamHandler : MonoBehaviour
       this.devices = WebCamTexture.devices;
       this.deviceName = this.devices [0].name;
       this.wct = new WebCamTexture (this.deviceName, this.requestWidth, this.requestHeight, 24);
-      this.texture.mainTexture = (Texture)this.wct;
-      this.texture.material.mainTexture = (Texture)this.wct;
+      this.texture.mainTexture = this.wct;
+      this.texture.material.mainTexture = this.wct;
       this.baseRotation = this.transform.rotation;
       if (this.disableOnStart)
         yield break;
