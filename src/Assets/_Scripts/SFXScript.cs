@@ -38,12 +38,10 @@ public class SFXScript : MonoBehaviour
 
   private void GetAllSounds ()
   {
-    UnityEngine.Object[] objArray = Resources.LoadAll ("Sounds");
-    if (objArray.Length > 0) {
-      foreach (UnityEngine.Object obj in objArray) {
-        AudioClip audioClip = (AudioClip)obj;
+    UnityEngine.Object[] loadedSounds = Resources.LoadAll ("Sounds");
+    if (loadedSounds.Length > 0) {
+      foreach (AudioClip audioClip in loadedSounds)
         this.sounds.Add (audioClip.name, audioClip);
-      }
     } else
       Debug.LogWarning ("Can't find sounds in dir _assets/Resources/Sounds_!");
   }

@@ -131,18 +131,18 @@ public class SMSManager : MonoBehaviour
 
   public void InstantiateMessage (UIGrid grid, Abonent owner, string userMessage = "")
   {
-    GameObject gameObject;
+    GameObject messageObject;
     if (owner == Abonent.Player)
-      gameObject = NGUITools.AddChild (grid.gameObject, this.smsUserPrefab);
+      messageObject = NGUITools.AddChild (grid.gameObject, this.smsUserPrefab);
     else
-      gameObject = NGUITools.AddChild (grid.gameObject, this.smsAIPrefab);
-    SMS component = gameObject.GetComponent<SMS> ();
+      messageObject = NGUITools.AddChild (grid.gameObject, this.smsAIPrefab);
+    SMS sms = messageObject.GetComponent<SMS> ();
     if (owner == Abonent.Player) {
-      component.SetUserBubble ();
-      component.SetMessage (userMessage);
+      sms.SetUserBubble ();
+      sms.SetMessage (userMessage);
     } else {
-      component.SetAIBubble ();
-      component.SetMessage (this.GenerateWord (UnityEngine.Random.Range (1, 20)));
+      sms.SetAIBubble ();
+      sms.SetMessage (this.GenerateWord (UnityEngine.Random.Range (1, 20)));
       if (!this.smsItemByAbonent [owner].isChatActive && this.IsChatActive () && this.IsCallActive ())
         Handheld.Vibrate ();
       else if (this.smsItemByAbonent [owner].isChatActive && this.IsChatActive () && !this.IsCallActive ())
@@ -194,12 +194,12 @@ public class SMSManager : MonoBehaviour
 
   private string GetRandomLetter (string[] letters, int mode)
   {
-    string str = letters [UnityEngine.Random.Range (0, letters.Length - 1)];
+    string letter = letters [UnityEngine.Random.Range (0, letters.Length - 1)];
     if (mode == 1)
-      str = str.ToUpper ();
+      letter = letter.ToUpper ();
     else if (mode == 2)
-      str = this.symbols [UnityEngine.Random.Range (0, this.symbols.Length - 1)];
-    return str;
+      letter = this.symbols [UnityEngine.Random.Range (0, this.symbols.Length - 1)];
+    return letter;
   }
 
 

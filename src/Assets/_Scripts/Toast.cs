@@ -22,9 +22,9 @@ public class Toast : MonoBehaviour
 
   void Update ()
   {
-    float num = 1f - (Time.time - this.startTime) / this.fadeTime;
-    this.label.alpha = num;
-    if (num > 0f && !Input.GetMouseButton (0))
+    float alpha = 1f - (Time.time - this.startTime) / this.fadeTime;
+    this.label.alpha = alpha;
+    if (alpha > 0f && !Input.GetMouseButton (0))
       return;
     UnityEngine.Object.Destroy (this.gameObject);
   }
