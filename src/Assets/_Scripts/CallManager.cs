@@ -9,11 +9,6 @@ public class CallManager : MonoBehaviour
   public bool isTalk;
 
 
-  public CallManager ()
-  {
-  }
-
-
   void Awake ()
   {
     CallManager.Instance = this;

@@ -7,11 +7,6 @@ public class GameManager : MonoBehaviour
   public bool canSMS;
 
 
-  public GameManager ()
-  {
-  }
-
-
   void Awake ()
   {
     GameManager.Instance = this;

@@ -5,11 +5,6 @@ public class OpenUrl : MonoBehaviour {
 
   public string andoidURL;
 
-  public OpenUrl ()
-  {
-  }
-
-
   void Awake ()
   {
   }

@@ -14,11 +14,6 @@ public class SFXScript : MonoBehaviour
   private Dictionary<string, AudioClip> sounds = new Dictionary<string, AudioClip>();
 
 
-  public SFXScript ()
-  {
-  }
-
-
   void Awake ()
   {
     SFXScript.Instance = this;

@@ -10,11 +10,6 @@ public class SMS : MonoBehaviour
   public UI2DSprite smileSprite;
 
 
-  public SMS ()
-  {
-  }
-
-
   void Start ()
   {
   }

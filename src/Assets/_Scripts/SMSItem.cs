@@ -14,11 +14,6 @@ public class SMSItem : MonoBehaviour
   private UIGrid grid;
 
 
-  public SMSItem ()
-  {
-  }
-
-
   void Start ()
   {
     this.StartInit ();

@@ -35,11 +35,6 @@ public class SMSManager : MonoBehaviour
   private SMSType[] smsTypes = new SMSType[3]{ SMSType.Both, SMSType.Smile, SMSType.Word };
 
 
-  public SMSManager ()
-  {
-  }
-
-
   void Awake ()
   {
     this.AwakeInit ();

@@ -7,11 +7,6 @@ public class Settings : MonoBehaviour
   public UI2DSprite menuBg;
 
 
-  public Settings ()
-  {
-  }
-
-
   void Start ()
   {
   }

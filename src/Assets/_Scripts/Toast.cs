@@ -9,11 +9,6 @@ public class Toast : MonoBehaviour
   private UILabel label;
 
 
-  public Toast ()
-  {
-  }
-
-
   void Start ()
   {
     this.startTime = Time.time;

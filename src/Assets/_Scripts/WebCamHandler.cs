@@ -20,11 +20,6 @@ public class WebCamHandler : MonoBehaviour
   private Quaternion baseRotation;
 
 
-  public WebCamHandler ()
-  {
-  }
-
-
   void OnEnable ()
   {
     if (!this.disableOnStart)
